@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="Ixlelin.UserPanel.UID02606A" %>
