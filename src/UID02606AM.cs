@@ -516,6 +516,7 @@ namespace Ixlelin.UserPanel
                 _Entity.USECURITY_CODE4 = objEntity.ZSECURITY_CODE4;
                 _Entity.USECURITY_CODE5 = objEntity.ZSECURITY_CODE5;
                 _Entity.USECURITY_CODE6 = objEntity.ZSECURITY_CODE6;
+                _Entity.USECURITY_RIGHT = objEntity.ZSECURITY_RIGHT;
                 _Entity.DATA_STATUS_CODE = "Verified";                    
             }
             return _Entity;
@@ -584,6 +585,7 @@ namespace Ixlelin.UserPanel
             _Entity.USECURITY_CODE4 = objEntity.ZSECURITY_CODE4;
             _Entity.USECURITY_CODE5 = objEntity.ZSECURITY_CODE5;
             _Entity.USECURITY_CODE6 = objEntity.ZSECURITY_CODE6;
+            _Entity.USECURITY_RIGHT = objEntity.ZSECURITY_RIGHT;
 
             objEntity.UID_CODE = _Entity.UID_CODE;
             objEntity.ADDRESS_DT = _Entity.ADDRESS_DT;
@@ -674,6 +676,7 @@ namespace Ixlelin.UserPanel
                     _Entity.USECURITY_CODE4 = Entity.ZSECURITY_CODE4;
                     _Entity.USECURITY_CODE5 = Entity.ZSECURITY_CODE5;
                     _Entity.USECURITY_CODE6 = Entity.ZSECURITY_CODE6;
+                    _Entity.USECURITY_RIGHT = Entity.ZSECURITY_RIGHT;
                     _Entity.DATA_STATUS_CODE = "Verified";
                 }
                 else

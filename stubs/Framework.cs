@@ -146,13 +146,18 @@ namespace Ixlelin.Framework
 				StreamContext oTrans = new StreamContext(DbName);
 				try
 				{
-					return VContexts.First(oTrans, "SELECT LOGON_ID, LOGON_LANG FROM ZZLIVEBLOCK WHERE LIVE_BLOCK = @p0", cLiveBlock);
+					return Find(oTrans, cLiveBlock);
 				}
 				finally
 				{
 					oTrans.Close();
 				}
 			}
+		}
+
+		internal static VContexts Find(StreamContext oTrans, string cLiveBlock)
+		{
+			return VContexts.First(oTrans, "SELECT LOGON_ID, LOGON_LANG FROM ZZLIVEBLOCK WHERE LIVE_BLOCK = @p0", cLiveBlock);
 		}
 	}
 
@@ -313,6 +318,17 @@ namespace Ixlelin.Framework
 				oMapping.Name = oColumn.GetAttribute("NAME");
 				oZZQLite.AttributeMappings.Add(oMapping);
 			}
+			// With a live block, only the rows its user's data permission lets through.
+			if (ZZLiveBlock != "")
+			{
+				ZZDataPermission oPermission = new ZZDataPermission();
+				oPermission.Trans = Trans;
+				oPermission.ZZLOGON_ID = XLiveManagement.Find(Trans, ZZLiveBlock)["LOGON_ID"];
+				oPermission.DataAccessRight();
+				Condition oCondition = new Condition();
+				oPermission.AccessCondition(oCondition);
+				oZZQLite.AddCondition(oCondition);
+			}
 		}
 	}
 
@@ -354,6 +370,15 @@ namespace Ixlelin.Framework
 			if (cTerms.Count > 0)
 			{
 				_Clauses.Add("(" + string.Join(" OR ", cTerms) + ")");
+			}
+		}
+
+		internal void AddCondition(Condition oCondition)
+		{
+			string cClause = oCondition.Build(_Values);
+			if (cClause != "")
+			{
+				_Clauses.Add(cClause);
 			}
 		}
 

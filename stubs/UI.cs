@@ -345,6 +345,7 @@ namespace Ixlelin.Framework.UI
 		private List<string[]> _Clauses = new List<string[]>();
 		private Wxf _Wxf = new Wxf();
 		private bool _More = false;
+		private string _ZZLiveBlock = "";
 
 		public string ZZMUKI_EDITION { get; set; } = "";
 		public string Name { get; set; } = "";
@@ -369,7 +370,9 @@ namespace Ixlelin.Framework.UI
 
 		public void OnInit(HttpContext objHttpContext)
 		{
-			string cPage = ZZGeneral.Fields(objHttpContext)[Name + "_PAGE"];
+			NameValueCollection oFields = ZZGeneral.Fields(objHttpContext);
+			_ZZLiveBlock = oFields["ZZLiveBlock"] ?? "";
+			string cPage = oFields[Name + "_PAGE"];
 			if (cPage != null)
 			{
 				VIEW_STATUS["PAGE"] = cPage;
@@ -387,6 +390,7 @@ namespace Ixlelin.Framework.UI
 			ZZSQLStatement objSQLStatement = new ZZSQLStatement();
 			objSQLStatement.Trans = Trans;
 			objSQLStatement.UID_CODE = UID_CODE;
+			objSQLStatement.ZZLiveBlock = _ZZLiveBlock;
 			objSQLStatement.Process(USQL_CODE);
 			ZZQLite objZQLite = objSQLStatement.oZZQLite;
 			foreach (string[] cClause in _Clauses)
