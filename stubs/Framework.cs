@@ -252,10 +252,11 @@ namespace Ixlelin.Framework
 				+ "SECURITY_CODE6, SECURITY_RIGHT FROM ZNUSERTM WHERE LOGON_ID = @p0", ZZLOGON_ID);
 		}
 
-		// The row's ZSECURITY_RIGHT may not be above the user's SECURITY_RIGHT.
+		// The row's ZSECURITY_RIGHT may not be above the user's SECURITY_RIGHT; a user who is not
+		// in ZNUSERTM sees no row.
 		public void AccessCondition(Condition oCondition)
 		{
-			oCondition.LessThan("ZSECURITY_RIGHT", ACCESS_AUTH.getInteger("SECURITY_RIGHT") + 1);
+			oCondition.LessThan("ZSECURITY_RIGHT", ACCESS_AUTH.Count == 0 ? 0 : ACCESS_AUTH.getInteger("SECURITY_RIGHT") + 1);
 		}
 
 		public void UpdateCondition(Condition oCondition)

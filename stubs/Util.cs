@@ -49,9 +49,12 @@ namespace Ixlelin.Framework.Util
 			return HttpContext.Current == null ? "" : Fields(HttpContext.Current)[cName] ?? "";
 		}
 
+		// Read once: under Mono a test's App.config is read only until its first request.
+		private static string _DbName = ConfigurationManager.AppSettings["DbName"] ?? "";
+
 		public static string DbName()
 		{
-			return ConfigurationManager.AppSettings["DbName"] ?? "";
+			return _DbName;
 		}
 
 		// The request's query-string fields, then its form fields over them.
