@@ -248,23 +248,41 @@ namespace Dot.StreamObject
 		}
 
 		// Reads every row at once and closes the reader, so no lock outlives the call.
-		internal List<Dictionary<string, object>> Select(string cSQL, params object[] oValues)
+		internal List<object[]> Read(string cSQL, object[] oValues, List<string> cNames)
 		{
-			List<Dictionary<string, object>> oRows = new List<Dictionary<string, object>>();
+			List<object[]> oRows = new List<object[]>();
 			using (SqliteCommand oCommand = Command(cSQL, oValues))
 			using (SqliteDataReader oReader = oCommand.ExecuteReader())
 			{
+				for (int intI = 0; intI < oReader.FieldCount; intI++)
+				{
+					cNames.Add(oReader.GetName(intI));
+				}
 				while (oReader.Read())
 				{
-					Dictionary<string, object> oRow = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-					for (int intI = 0; intI < oReader.FieldCount; intI++)
+					object[] oRow = new object[oReader.FieldCount];
+					for (int intI = 0; intI < oRow.Length; intI++)
 					{
-						oRow[oReader.GetName(intI)] = oReader.IsDBNull(intI) ? null : oReader.GetValue(intI);
+						oRow[intI] = oReader.IsDBNull(intI) ? null : oReader.GetValue(intI);
 					}
 					oRows.Add(oRow);
 				}
 			}
 			return oRows;
+		}
+
+		internal List<Dictionary<string, object>> Select(string cSQL, params object[] oValues)
+		{
+			List<string> cNames = new List<string>();
+			return Read(cSQL, oValues, cNames).ConvertAll(oRow =>
+			{
+				Dictionary<string, object> oCells = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+				for (int intI = 0; intI < oRow.Length; intI++)
+				{
+					oCells[cNames[intI]] = oRow[intI];
+				}
+				return oCells;
+			});
 		}
 
 		internal int Execute(string cSQL, params object[] oValues)
@@ -427,7 +445,7 @@ namespace Dot.StreamObject
 	public class QueryRows
 	{
 		private StreamContext _Trans;
-		private List<Dictionary<string, object>> _Rows = new List<Dictionary<string, object>>();
+		private List<object[]> _Rows = new List<object[]>();
 		private int _Index = 0;
 
 		public QueryRows(StreamContext oTrans)
@@ -442,7 +460,7 @@ namespace Dot.StreamObject
 		{
 			List<object> oValues;
 			_Trans.Parameters.TryGetValue(CommandText, out oValues);
-			_Rows = _Trans.Select(CommandText, (oValues ?? new List<object>()).ToArray());
+			_Rows = _Trans.Read(CommandText, (oValues ?? new List<object>()).ToArray(), new List<string>());
 			_Index = 0;
 		}
 
@@ -455,8 +473,7 @@ namespace Dot.StreamObject
 		{
 			get
 			{
-				object oValue = new List<object>(_Rows[_Index].Values)[intI];
-				return oValue ?? "";
+				return _Rows[_Index][intI] ?? "";
 			}
 		}
 
