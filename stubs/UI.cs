@@ -414,6 +414,11 @@ namespace Ixlelin.Framework.UI
 			_More = oRows.Count > iPage * iSize;
 			ZZCOLUMN _ZZCOLUMN = new ZZCOLUMN();
 			_ZZCOLUMN.Trans = Trans;
+			List<bool> bKeys = objZQLite.AttributeMappings.ConvertAll(objXAM =>
+			{
+				_ZZCOLUMN.getDefault(objXAM.TableName, objXAM.ColumnName);
+				return _ZZCOLUMN.PK_COLUMN_BIT;
+			});
 			_Wxf = new Wxf();
 			_Wxf.XDeclareStart();
 			objZQLite.AttributeMappings.ForEach(_Wxf.XDeclare);
@@ -426,8 +431,7 @@ namespace Ixlelin.Framework.UI
 				{
 					AttributeMapping objXAM = objZQLite.AttributeMappings[intI];
 					_Wxf[objXAM.Name] = oRow[intI];
-					_ZZCOLUMN.getDefault(objXAM.TableName, objXAM.ColumnName);
-					if (_ZZCOLUMN.PK_COLUMN_BIT)
+					if (bKeys[intI])
 					{
 						cKeys.Add(ZZGeneral.Base64Encoder(objXAM.ColumnName + "=" + oRow[intI]));
 					}
