@@ -416,7 +416,8 @@ namespace Dot.StreamObject
 		{
 			List<object> oValues = new List<object>();
 			List<string> cColumns = new List<string>();
-			foreach (KeyValuePair<string, PropertyInfo> oColumn in Columns(oEntity.GetType()))
+			Dictionary<string, PropertyInfo> oMapped = Columns(oEntity.GetType());
+			foreach (KeyValuePair<string, PropertyInfo> oColumn in oMapped)
 			{
 				oValues.Add(oColumn.Value.GetValue(oEntity, null));
 				cColumns.Add(oEntity.Verified ? oColumn.Key + " = @p" + (oValues.Count - 1) : "@p" + (oValues.Count - 1));
@@ -424,12 +425,11 @@ namespace Dot.StreamObject
 			string cTable = Table(oEntity.GetType());
 			if (oEntity.Verified)
 			{
-				string cSet = string.Join(", ", cColumns);
-				Execute("UPDATE " + cTable + " SET " + cSet + KeyClause(oEntity, oValues), oValues.ToArray());
+				Execute("UPDATE " + cTable + " SET " + string.Join(", ", cColumns) + KeyClause(oEntity, oValues), oValues.ToArray());
 			}
 			else
 			{
-				Execute("INSERT INTO " + cTable + " (" + string.Join(", ", Columns(oEntity.GetType()).Keys) + ") VALUES ("
+				Execute("INSERT INTO " + cTable + " (" + string.Join(", ", oMapped.Keys) + ") VALUES ("
 					+ string.Join(", ", cColumns) + ")", oValues.ToArray());
 			}
 			oEntity.Verified = true;
