@@ -319,17 +319,15 @@ namespace Ixlelin.Framework
 				oMapping.Name = oColumn.GetAttribute("NAME");
 				oZZQLite.AttributeMappings.Add(oMapping);
 			}
-			// With a live block, only the rows its user's data permission lets through.
-			if (ZZLiveBlock != "")
-			{
-				ZZDataPermission oPermission = new ZZDataPermission();
-				oPermission.Trans = Trans;
-				oPermission.ZZLOGON_ID = XLiveManagement.Find(Trans, ZZLiveBlock)["LOGON_ID"];
-				oPermission.DataAccessRight();
-				Condition oCondition = new Condition();
-				oPermission.AccessCondition(oCondition);
-				oZZQLite.AddCondition(oCondition);
-			}
+			// Only the rows the live block's user's data permission lets through; an empty or
+			// unknown live block has no user, so no row.
+			ZZDataPermission oPermission = new ZZDataPermission();
+			oPermission.Trans = Trans;
+			oPermission.ZZLOGON_ID = XLiveManagement.Find(Trans, ZZLiveBlock)["LOGON_ID"];
+			oPermission.DataAccessRight();
+			Condition oCondition = new Condition();
+			oPermission.AccessCondition(oCondition);
+			oZZQLite.AddCondition(oCondition);
 		}
 	}
 

@@ -218,6 +218,9 @@ namespace UID02606A.Tests
 			string cHtml = Panel.Run(cLast.Concat(new[] {"ZZLiveBlock=CLERK-LIVE"}).ToArray());
 			Assert.Equal(Dt(6), Panel.Value(cHtml, "Txt_ZNIPADRM_ADDRESS_DT"));
 			Assert.Equal(6, Panel.Rows(cHtml).Count);
+			cHtml = Panel.Run("ZZLiveBlock=");
+			Assert.Equal("UID02606A NotAccessRight ", Panel.Errors(cHtml));
+			Assert.Empty(Panel.Rows(cHtml));
 		}
 
 		[Fact]
