@@ -241,7 +241,7 @@ namespace Ixlelin.UserPanel
             // 查詢資料庫
             Dot.StreamObject.QueryRows objRow = new Dot.StreamObject.QueryRows(Trans);
             objRow.CommandText = objZQLite.SQLStatement;
-            objRow.Top = 10;
+            objRow.Top = objSQLStatement.Restrict;
             objRow.Open();
             // 建立 Wxf 檔
             Dot.StreamObject.Wxf objWxf = new Dot.StreamObject.Wxf();
@@ -645,6 +645,7 @@ namespace Ixlelin.UserPanel
             objCondition.Equals("LOGON_ID", _Entity.LOGON_ID);
             
             #region " 權限檢查 "
+            _DataPermission.TABLE_NAME = "ZNIPADRM";
             _DataPermission.UpdateCondition(objCondition);
             #endregion
 

@@ -48,7 +48,7 @@ namespace Ixlelin.UserPanel
 					if (_UID02606AV.ZZWebOption != "ZZLOOKUP_ANY_COLUMN")
 					{
 						_XEventArgs.Data["LOOKUP_DATA"]			= _UID02606AV.ZZLookup;
-						_XEventArgs.Data["LOOKUP_COLUMN_NAME"]	= _UID02606AV.ZZWebOption;
+						_XEventArgs.Data["LOOKUP_COLUMN_NAME"]	= _UID02606AV.ZZListedColumns(_UID02606AV.ZZWebOption);
 						_UID02606AV.ZZPanels["UID02606A", "lookup" ]		= _UID02606AV.ZZLookup;
 						_UID02606AV.ZZPanels["UID02606A", "column" ]	= _UID02606AV.ZZWebOption;					
 					}
@@ -71,12 +71,12 @@ namespace Ixlelin.UserPanel
 				}
 				else
 				{
-					// With no column chosen the search falls back to ADDRESS_DT, while the panel
-					// "column" slot is given the lookup text rather than a column name.
+					// With no column chosen the search falls back to ADDRESS_DT, and the panel
+					// "column" slot keeps the empty choice.
 					_XEventArgs.Data["LOOKUP_DATA"]			= _UID02606AV.ZZLookup;
 					_XEventArgs.Data["LOOKUP_COLUMN_NAME"]	= "ADDRESS_DT";		
 					_UID02606AV.ZZPanels["UID02606A", "lookup" ]		= _UID02606AV.ZZLookup;
-					_UID02606AV.ZZPanels["UID02606A", "column" ]	= _UID02606AV.ZZLookup;
+					_UID02606AV.ZZPanels["UID02606A", "column" ]	= _UID02606AV.ZZWebOption;
 				}
 			}
 			else if (cDefined_Code == "PICKUP")

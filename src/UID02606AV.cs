@@ -387,9 +387,9 @@ namespace Ixlelin.UserPanel
 				_WebOption.STATUS_CODE = "HIDDEN";
 				_WebOption.VIEW_STAGEU_CODE = "HIDDEN";
 			}
-					// Each option value is a full table.column name. Render passes the value
-					// directly into the grid's where clause, so these names must stay column
-					// names.
+					// Each option value is a full table.column name. Only these values reach the
+					// grid's and the lookup's where clauses (see ZZListedColumns), so these names
+					// must stay column names.
 					_WebOption.Add("ZNIPADRM.UID_CODE", _Captions.Caption(UID_CODE, "lbl_UID0_CODE"));
 					_WebOption.Add("ZNIPADRM.ADDRESS_DT", _Captions.Caption(UID_CODE, "lbl_ADDRESS_DT"));
 					_WebOption.Add("ZNIPADRM.ROLE_CODE", _Captions.Caption(UID_CODE, "lbl_ROLE_CODE"));
@@ -574,9 +574,8 @@ namespace Ixlelin.UserPanel
 			 * @Web Panels Copmlests, this is CDF elements
 			 */
 			_ZZCDF.Process();
-			// One control is built for each custom field defined for this panel. The type test
-			// reads CDF_TP_CODE for dates, but it reads CDF_CODE for the check-box and number
-			// cases; anything that matches none of these becomes a text box.
+			// One control is built for each custom field defined for this panel, by its type code
+			// CDF_TP_CODE; anything that matches none of these becomes a text box.
 			foreach (VContexts datais in _ZZCDF.ZZCDFS)
 			{
 				AComponent obj;
@@ -585,12 +584,12 @@ namespace Ixlelin.UserPanel
 					obj = new WebDateBox();
 				}
 				else
-				if (datais.getValue("CDF_CODE") == "L")
+				if (datais.getValue("CDF_TP_CODE") == "L")
 				{
 					obj = new WebCheckBox();
 				}
 				else
-				if (datais.getValue("CDF_CODE") == "N")
+				if (datais.getValue("CDF_TP_CODE") == "N")
 				{
 					obj = new WebFloatBox();
 				}
@@ -794,11 +793,11 @@ namespace Ixlelin.UserPanel
 					XField += ";ZNIPADRM.IP_ADDRESS";
 					ZZTrace.Error(ZFILE_NAME, "lookup_xxxxxx" + _WebOption.Text);
 					// A semicolon in the chosen option means the client sent its own list of
-					// columns, so the search runs across those columns under the any-column rule
-					// instead of matching one field.
+					// columns, so the search runs across those of them that the list offers under
+					// the any-column rule instead of matching one field.
 					if (_WebOption.Text.IndexOf(";") >= 0)
 					{				
-						_WebCellsPanel.AddXWhereClause("ZZLOOKUP_ANY_COLUMN", _WebOption.Text, _WebLookup.Text);
+						_WebCellsPanel.AddXWhereClause("ZZLOOKUP_ANY_COLUMN", ZZListedColumns(_WebOption.Text), _WebLookup.Text);
 					}
 					else
 					if (_WebOption.Text == "ZZLOOKUP_ANY_COLUMN") 
@@ -807,7 +806,7 @@ namespace Ixlelin.UserPanel
 					}
 					else
 					{				
-						_WebCellsPanel.AddXWhereClause("", _WebOption.Text, _WebLookup.Text);
+						_WebCellsPanel.AddXWhereClause("", ZZListedColumns(_WebOption.Text), _WebLookup.Text);
 					}
 				}
 			}
@@ -824,6 +823,24 @@ namespace Ixlelin.UserPanel
 			oWindow.Trans = Trans;
 			oWindow.Exceptions = Exceptions;
 			oWindow.Render(objTextWriter);
+		}
+		
+		/*
+		 * @function ZZListedColumns
+		 */
+		// Keeps, of a ';'-joined column choice from the client, only the columns that the
+		// quick-field list offers; no other text reaches a where clause.
+		public string ZZListedColumns(string cColumns)
+		{
+			string XColumns = "";
+			foreach (string XColumn in cColumns.Split(';'))
+			{
+				if (XColumn != "ZZLOOKUP_ANY_COLUMN" && _WebOption.Option[XColumn] != "")
+				{
+					XColumns += (XColumns == "" ? "" : ";") + XColumn;
+				}
+			}
+			return XColumns;
 		}
 		/*
 		 * @Entity Object

@@ -64,6 +64,9 @@ namespace UID02606A.Tests
 			Assert.Equal("", Panel.Value(cHtml, "Txt_Quick_Lookup"));
 			Assert.Equal(Enumerable.Range(1, 6).Select(iNo => Key(Dt(iNo), iNo == 6 ? "CLERK" : "ADMIN")), Panel.Rows(cHtml));
 			Assert.Equal("UID02606A NotAccessRight ", Panel.Errors(Panel.Run("ZZLiveBlock=NOBODY")));
+			// A custom field is built by its type code.
+			Panel.Sql("INSERT INTO ZZCDF VALUES ('UID02606A', 'ACTIVE', 'L', 'Active', '', 1, 0, 'ADDNEW,UPDATE', 'Y', 109000)");
+			Assert.Contains("<input type=\"checkbox\" value=\"Y\" name=\"Txt_CDF_ACTIVE\"", Panel.Run(ADMIN));
 		}
 
 		private static string Key(string cDt, string cLogon)
@@ -182,6 +185,10 @@ namespace UID02606A.Tests
 			Assert.Equal(Dt(7), Panel.Value(cHtml, "Txt_ZNIPADRM_ADDRESS_DT"));
 			Assert.Equal("CLERK", Panel.Value(cHtml, "Txt_ZNIPADRM_LOGON_ID"));
 			Assert.Single(Panel.Rows(cHtml));
+			// A lookup on no column keeps no column for the tab.
+			cPanels = Panel.Value(Panel.Click(Panel.Run(ADMIN), "RETRIEVE:LOOKUP", "VIEW", "", "Txt_Quick_Field=", "Txt_Quick_Lookup=CLERK"), "XPanels");
+			cHtml = Panel.Run(ADMIN, "IsPostBack=1", "ZZEventArgs=RETRIEVE:ACTIVETAB", "ZZEventStatus=VIEW", "XPanels=" + cPanels);
+			Assert.Equal("ZZLOOKUP_ANY_COLUMN", Panel.Value(cHtml, "Txt_Quick_Field"));
 		}
 
 		[Fact]
@@ -241,6 +248,13 @@ namespace UID02606A.Tests
 			{
 				Assert.Contains("<Row PK_DATA=\"" + Key(Dt(iNo), iNo == 6 ? "CLERK" : "ADMIN") + "\"><UID_CODE>UID02606A</UID_CODE><ADDRESS_DT>" + Dt(iNo) + "</ADDRESS_DT>", cXml);
 			}
+			// The asked count and one more, past ten.
+			Panel.Sql("INSERT INTO ZNIPADRM (UID_CODE, ADDRESS_DT, LOGON_ID, ZSECURITY_RIGHT) SELECT 'UID02601A', ADDRESS_DT, LOGON_ID, 0 FROM ZNIPADRM");
+			oModel = Panel.Model("ADMIN");
+			oArgs.Top = 11;
+			cXml = oModel.Search(oArgs, new UID02606AE()).Wxf.ToString();
+			oModel.Trans.Close();
+			Assert.Equal(12, cXml.Split(new[] {"<Row "}, StringSplitOptions.None).Length - 1);
 		}
 
 		[Theory]
@@ -349,6 +363,13 @@ namespace UID02606A.Tests
 			Assert.Equal(Dt(3), Panel.Value(cHtml, "Txt_ZNIPADRM_ADDRESS_DT"));
 			Assert.Equal("ZNIPADRM.IP_ADDRESS", Panel.Value(cHtml, "Txt_Quick_Field"));
 			Assert.Equal(new[] {Key(Dt(3), "ADMIN")}, Panel.Rows(cHtml));
+			// A column the list does not offer, alone or in a list, filters nothing.
+			foreach (string cField in new[] {"ZNIPADRM.ORDINAL", "ZNIPADRM.ORDINAL;"})
+			{
+				cHtml = Panel.Click(cHtml, "RETRIEVE:LOOKUP", "VIEW", "", "Txt_Quick_Field=" + cField, "Txt_Quick_Lookup=3");
+				Assert.Equal(Dt(1), Panel.Value(cHtml, "Txt_ZNIPADRM_ADDRESS_DT"));
+				Assert.Equal(6, Panel.Rows(cHtml).Count);
+			}
 		}
 	}
 }
