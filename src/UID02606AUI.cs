@@ -282,7 +282,6 @@ namespace Ixlelin.UserPanel
 			// view status and logon id copied below come from it.
 			_UID02606AV.OnInit(objHttpContext);
 			DbName				    = _UID02606AV.DbName;
-			DbName				    = _UID02606AV.DbName;
 			ZZEventArgs			    = _UID02606AV.ZZEventArgs;
 			ZZVIEW_STATUS_CODE			    = _UID02606AV.ZZVIEW_STATUS_CODE;
 			_UID02606AM.ZZLOGON_ID = _UID02606AV.ZZLOGON_ID;

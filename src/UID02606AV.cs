@@ -695,7 +695,7 @@ namespace Ixlelin.UserPanel
 			_DependVFS.Process();
 			oXForm.AddXDepend(_DependVFS.Depends);
 			oWindow.AddWebForm(oXForm);
-			_WebCellsPanel.ZZMUKI_EDITION = IXLELIN_EDITION;;
+			_WebCellsPanel.ZZMUKI_EDITION = IXLELIN_EDITION;
 			_WebCellsPanel.Name = "Wxf";
 			_WebCellsPanel.UID_CODE = UID_CODE;
 			_WebCellsPanel.USQL_CODE = "QID02606A";
@@ -706,7 +706,7 @@ namespace Ixlelin.UserPanel
 			// set and before it is added to the window.
 			_WebCellsPanel.PageSize = 15;
 			_WebCellsPanel.OnInit(objHttpContext);
-			_WebCellsPanel.WxfLook_Up = true;;
+			_WebCellsPanel.WxfLook_Up = true;
 			if (_WebCellsPanel.USQL_CODE !="")
 			{
 				oWindow.AddWxfPanel(_WebCellsPanel);
