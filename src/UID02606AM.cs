@@ -311,8 +311,6 @@ namespace Ixlelin.UserPanel
                 return _Entity;
             }
 
-            List<UID02606AE> objEntitys = new List<UID02606AE>();
-
             CriteriaRetrieve objRetrieveEntity = new CriteriaRetrieve(typeof(Ixlelin.Entity.ZNIPADRMEntity));
 
             objRetrieveEntity.Top = objEventArgs.Top;
@@ -666,7 +664,7 @@ namespace Ixlelin.UserPanel
                     Entity.ACCESS_CODE = _Entity.ACCESS_CODE;
                     Entity.IP_ADDRESS = _Entity.IP_ADDRESS;
                     Entity.ORDINAL = _Entity.ORDINAL;
-                    Trans.SaveChanges((EntityObject)Entity);
+                    Trans.SaveChanges(Entity);
                     _Entity.UZADD_DATE = _Convert.ToDateTimeString(Entity.ZADD_DATE);
                     _Entity.UZADD_USER = Entity.ZADD_USER;
                     _Entity.UZCHG_DATE = _Convert.ToDateTimeString(Entity.ZCHG_DATE);
