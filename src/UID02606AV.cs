@@ -576,46 +576,46 @@ namespace Ixlelin.UserPanel
 			_ZZCDF.Process();
 			// One control is built for each custom field defined for this panel, by its type code
 			// CDF_TP_CODE; anything that matches none of these becomes a text box.
-			foreach (VContexts datais in _ZZCDF.ZZCDFS)
+			foreach (VContexts objCDF in _ZZCDF.ZZCDFS)
 			{
 				AComponent obj;
-				if (datais.getValue("CDF_TP_CODE") == "D")
+				if (objCDF.getValue("CDF_TP_CODE") == "D")
 				{
 					obj = new WebDateBox();
 				}
 				else
-				if (datais.getValue("CDF_TP_CODE") == "L")
+				if (objCDF.getValue("CDF_TP_CODE") == "L")
 				{
 					obj = new WebCheckBox();
 				}
 				else
-				if (datais.getValue("CDF_TP_CODE") == "N")
+				if (objCDF.getValue("CDF_TP_CODE") == "N")
 				{
 					obj = new WebFloatBox();
 				}
 				else
 				obj = new WebTextBox();
-				obj.Name = "Txt_CDF_" + datais.getValue("CDF_CODE");
-				obj.Length = datais.getInteger("CDF_LENGTH");
+				obj.Name = "Txt_CDF_" + objCDF.getValue("CDF_CODE");
+				obj.Length = objCDF.getInteger("CDF_LENGTH");
 				obj.Height = 1;
-				obj.Decimal_Point = datais.getInteger("DECIMAL_POINT");
-				obj.STATUS_CODE = datais.getValue("STATUS_CODE");
+				obj.Decimal_Point = objCDF.getInteger("DECIMAL_POINT");
+				obj.STATUS_CODE = objCDF.getValue("STATUS_CODE");
 				// A column that allows nulls becomes optional; one that does not becomes
 				// compulsory.
-				obj.Compulsory = !datais.getBoolean("COLUMN_NULLABLE");
+				obj.Compulsory = !objCDF.getBoolean("COLUMN_NULLABLE");
 				// An explicit label id is looked up through the captions. Without one, the stored
 				// name is shown as it is.
-				if (datais.getValue("LABEL_ID")!="")
+				if (objCDF.getValue("LABEL_ID")!="")
 				{
-					obj.Caption = _Captions.Caption(UID_CODE, datais.getValue("LABEL_ID"));
+					obj.Caption = _Captions.Caption(UID_CODE, objCDF.getValue("LABEL_ID"));
 				}
 				else
 				{
-					obj.Caption = datais.getValue("CDF_NAME01");
+					obj.Caption = objCDF.getValue("CDF_NAME01");
 				}
 				obj.COLSPAN = 1;
 				obj.ROWSPAN = 1;
-				obj.Index = datais.getInteger("ORDINAL");
+				obj.Index = objCDF.getInteger("ORDINAL");
 				obj.NEW_LINE = true;
 				obj.NEW_CELL = true;
 				obj.LINE_REVEAL = false;
