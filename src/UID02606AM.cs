@@ -763,7 +763,7 @@ namespace Ixlelin.UserPanel
         /// *********************************************************************
         /// UserDefine 事件
         /// *********************************************************************
-        public UID02606AE UserDefine(XEventArgs cMethod, UID02606AE _Entity)
+        public UID02606AE UserDefine(XEventArgs objEventArgs, UID02606AE _Entity)
         {
             return _Entity;
         }
